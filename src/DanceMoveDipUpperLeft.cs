@@ -1,0 +1,32 @@
+using System;
+using UnityEngine;
+[Serializable]
+public class DanceMoveDipUpperLeft : DanceMove
+{
+    public override void Dance(float progress)
+    {
+	var pose = (int) (Mathf.Floor(progress * 16) % 16);
+	if(frameRenderer)
+	    frameRenderer.SetFrame(pose, 9);
+	// On pose 9, ninjas at or below height 2.5 that stand about one unit left of the couple are
+	// defeated.
+	if(pose == 9)
+	{
+	    cameraMan.shake();
+	    
+	    var ninjas = GameObject.FindGameObjectsWithTag("Ninjas");
+	    foreach(var ninja_ in ninjas)
+	    {
+		var ninja = ninja_.transform.GetComponent<ThreatNinja>();
+		
+		if(ninja == null) continue;
+		if(ninja.transform.position.y > 2.5f) continue;
+		// Checks that the ninja is within 0.1 of one unit left of the couple.
+		if(Mathf.Abs(ninja.transform.position.x - transform.position.x+1) > 0.1f) continue;
+		
+		ninja.newState = Threat.STATE_DEFEATED;
+	    }
+	    
+	}
+    }
+}

@@ -1,0 +1,25 @@
+using System;
+using UnityEngine;
+[Serializable]
+public class Mist : MonoBehaviour
+{
+    private float oSet;
+    public float flowSpeed;
+
+    public Mist()
+    {
+    }
+
+    public void Start()
+    {
+	transform.renderer.material.mainTextureOffset = new Vector2(UnityEngine.Random.value, 0);
+    }
+    
+    public void Update()
+    {
+	// Drifts 0.125 texture widths per second for each unit of flowSpeed.
+	oSet += Time.deltaTime * 0.125f * flowSpeed;
+	// This overwrites the random start offset on the first frame, since oSet starts at 0.
+	transform.renderer.material.mainTextureOffset = new Vector2(oSet, 0);
+    }
+}
