@@ -12,14 +12,14 @@ public class Mist : MonoBehaviour
 
     public void Start()
     {
-	transform.renderer.material.mainTextureOffset = new Vector2(UnityEngine.Random.value, 0);
+	oSet = UnityEngine.Random.value;
+	transform.renderer.material.mainTextureOffset = new Vector2(oSet, 0);
     }
     
     public void Update()
     {
 	// Drifts 0.125 texture widths per second for each unit of flowSpeed.
 	oSet += Time.deltaTime * 0.125f * flowSpeed;
-	// This overwrites the random start offset on the first frame, since oSet starts at 0.
 	transform.renderer.material.mainTextureOffset = new Vector2(oSet, 0);
     }
 }
