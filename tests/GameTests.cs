@@ -348,6 +348,7 @@ public class GameTests
 			return (fan: GameObject.Find("FanBlade").transform.eulerAngles.z, mist: Get<Renderer>("Mist").material.mainTextureOffset.x);
 		}).ToArray();
 		Assert.NotEqual(starts[0].fan, starts[1].fan);
+		// More than one frame's turn from 0: the blade starts from a random angle.
 		Assert.All(starts, start => Assert.NotInRange(start.fan, 0.5f, 0.7f));
 		Assert.NotEqual(starts[0].mist, starts[1].mist);
 		Assert.Equal(3f, Get<AudioSource>("Music").time);
