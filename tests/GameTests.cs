@@ -225,20 +225,19 @@ public class GameTests
 		Scenes.Run(6.1f);
 		Assert.Equal(Threat.STATE_DOCILE, pitTrap.state);
 
-		tangoMover = Fighting(0);
-		Get<Threat>("Thug").newState = Threat.STATE_THREATENING;
-		Scenes.Run(3.98f);
-		Assert.True(tangoMover != null);
-		Scenes.Run(0.02f);
-		Assert.True(tangoMover == null);
+		// Threatening the couple at 0, the threat spares it until the frame it strikes.
+		void Strikes(string threat, float secondsSpared)
+		{
+			tangoMover = Fighting(0);
+			Get<Threat>(threat).newState = Threat.STATE_THREATENING;
+			Scenes.Run(secondsSpared);
+			Assert.True(tangoMover != null);
+			Scenes.Run(0.02f);
+			Assert.True(tangoMover == null);
+		}
+		Strikes("Thug", 3.98f);
 		Assert.NotNull(GameObject.Find("KnifeAttack(Clone)"));
-
-		tangoMover = Fighting(0);
-		Get<Threat>("PitTrap").newState = Threat.STATE_THREATENING;
-		Scenes.Run(2.98f);
-		Assert.True(tangoMover != null);
-		Scenes.Run(0.02f);
-		Assert.True(tangoMover == null);
+		Strikes("PitTrap", 2.98f);
 	}
 
 	[Fact]
