@@ -28,7 +28,8 @@ namespace UnityEngine
 			foreach (var method in new[] { "FixedUpdate", "Update", "OnGUI" })
 				foreach (var component in live)
 				{
-					GUI.color = Color.white;
+					if (method == "OnGUI")
+						GUI.color = Color.white;
 					Send(component, method);
 				}
 			Object.DestroyDoomed();
