@@ -173,7 +173,7 @@ public static class Scenes
 
 	static string F(float f) { return f.ToString("0.00", CultureInfo.InvariantCulture); }
 
-	static float Y(string name) { return GameObject.Find(name).transform.position.y; }
+	public static float Y(string name) { return GameObject.Find(name).transform.position.y; }
 
 	public static string Status()
 	{

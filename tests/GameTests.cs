@@ -39,23 +39,21 @@ public class GameTests
 
 	static float Frame(Component component) { return component.renderer.material.mainTextureOffset.x * 16; }
 
-	static float Y(string name) { return GameObject.Find(name).transform.position.y; }
-
 	[Fact]
 	public void TitleScreenFliesInIgnoresInputForThreeSecondsThenStartsTheGameWithStaticsReset()
 	{
 		Load("TitleScreen", 3, 2);
 		HeartCounter.globalScore = 9;
 		Scenes.Run(0.5f);
-		Assert.Equal(4f, Y("TitleFlyIn"), 3);
-		Assert.Equal(-6f, Y("CoupleFlyIn"));
+		Assert.Equal(4f, Scenes.Y("TitleFlyIn"), 3);
+		Assert.Equal(-6f, Scenes.Y("CoupleFlyIn"));
 		Input.keys.Add("space");
 		Scenes.Run(1);
 		Input.mouse = new Vector2(10, 10);
 		Scenes.Run(1.5f);
 		Assert.Equal("TitleScreen", Application.loadedLevelName);
-		Assert.Equal(1f, Y("TitleFlyIn"));
-		Assert.Equal(-1f, Y("CoupleFlyIn"));
+		Assert.Equal(1f, Scenes.Y("TitleFlyIn"));
+		Assert.Equal(-1f, Scenes.Y("CoupleFlyIn"));
 		Input.keys.Add("space");
 		Scenes.Run(0.02f);
 		Assert.Equal("PlayScene", Application.loadedLevelName);
@@ -295,11 +293,11 @@ public class GameTests
 		foreach (var threat in Get<ThreatManager>("ThreatManager").threats)
 			threat.newState = threat.gameObject.name == "Thug" ? Threat.STATE_THREATENING : Threat.STATE_DOCILE;
 		Scenes.Run(2);
-		Assert.Equal(6f, Y("StageClearMessage"));
+		Assert.Equal(6f, Scenes.Y("StageClearMessage"));
 		Get<Threat>("Thug").newState = Threat.STATE_DOCILE;
 		Scenes.Run(1.2f);
 		Assert.False(Get<TangoMover>("Tango").shouldLetPlayerControl);
-		Assert.InRange(Y("StageClearMessage"), 1, 5.9f);
+		Assert.InRange(Scenes.Y("StageClearMessage"), 1, 5.9f);
 		Scenes.Run(10);
 		var score = HeartCounter.globalScore;
 		Input.keys.Add("space");
@@ -327,9 +325,9 @@ public class GameTests
 		Fighting(0);
 		Get<Threat>("Thug").newState = Threat.STATE_THREATENING;
 		Scenes.Run(3.98f);
-		Assert.Equal(6f, Y("GameOverMessage"));
+		Assert.Equal(6f, Scenes.Y("GameOverMessage"));
 		Scenes.Run(1);
-		Assert.InRange(Y("GameOverMessage"), 1, 5.9f);
+		Assert.InRange(Scenes.Y("GameOverMessage"), 1, 5.9f);
 		Assert.NotEqual(0, HeartCounter.globalScore);
 		Input.keys.Add("space");
 		Scenes.Run(0.02f);
