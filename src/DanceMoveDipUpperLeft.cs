@@ -21,6 +21,9 @@ public class DanceMoveDipUpperLeft : DanceMove
 		
 		if(ninja == null) continue;
 		if(ninja.transform.position.y > 2.5f) continue;
+		// Only ninjas still threatening and not already marked as defeated are taken.
+		if(ninja.state != Threat.STATE_THREATENING) continue;
+		if(ninja.newState == Threat.STATE_DEFEATED) continue;
 		// Checks that the ninja is within 0.1 of one unit left of the couple.
 		if(Mathf.Abs(ninja.transform.position.x - transform.position.x+1) > 0.1f) continue;
 		
