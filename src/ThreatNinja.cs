@@ -119,7 +119,7 @@ public class ThreatNinja : Threat{
 		
 		if (frameIndex > 7){
 			frameRenderer.SetFrame(0, 0);
-			ninjaFalling= false;
+			ninjaFalling= true;
 			// Resetting both the position and descent keeps the next descent starting from the
 			// top.
 			transform.position= new Vector3(transform.position.x, 3.5f, transform.position.z);
