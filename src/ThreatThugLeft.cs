@@ -73,7 +73,7 @@ public class ThreatThugLeft : Threat{
 	public override void BeginDefeat(){
 		ramp= Time.timeSinceLevelLoad;
 		for(int i= 1; i < 5; i++){
-			Instantiate(Resources.Load("Heart"), tango.transform.position + new Vector3((float)0,(float)0,(float)-1), Quaternion.identity);
+			Instantiate(Resources.Load("Heart"), tango.transform.position + new Vector3(0,0,-1), Quaternion.identity);
 		}
 	}
 	
