@@ -32,8 +32,7 @@ public class DanceMove : MonoBehaviour
 	// these without further checks.
 	tango = this.gameObject.GetComponent<TangoMover>();
 	frameRenderer = this.gameObject.GetComponent<FrameRenderer>();
-	var z = GameObject.Find("CameraMan");
-	cameraMan = z.GetComponent<CameraMan>();
+	cameraMan = GameObject.Find("CameraMan").GetComponent<CameraMan>();
     }
     
     public virtual void BeginDanceMove() { }

@@ -18,10 +18,8 @@ public class HeartCounter : MonoBehaviour
 	globalScore++;
 	
 	// All digits are hidden, then only the needed ones are shown, so there are no leading zeros.
-	for(int i = 0; i < digits.Length; i++) {
-	    var d = digits[i];
-	    d.HideDigit();
-	}
+	for(int i = 0; i < digits.Length; i++)
+	    digits[i].HideDigit();
 	
 	digits[0].SetDigit(globalScore%10);
 	
