@@ -18,9 +18,9 @@ public class DanceMoveDipUpperRight : DanceMove
 	    cameraMan.shake();
 	    
 	    var ninjas = GameObject.FindGameObjectsWithTag("Ninjas");
-	    foreach(var ninja_ in ninjas)
+	    foreach(var ninjaObject in ninjas)
 	    {
-		var ninja = ninja_.transform.GetComponent<ThreatNinja>();
+		var ninja = ninjaObject.transform.GetComponent<ThreatNinja>();
 		
 		if(ninja == null) continue;
 		if(ninja.transform.position.y > 2.5f) continue;

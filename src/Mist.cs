@@ -3,7 +3,7 @@ using UnityEngine;
 [Serializable]
 public class Mist : MonoBehaviour
 {
-    private float oSet;
+    private float offset;
     public float flowSpeed;
 
     public Mist()
@@ -12,14 +12,14 @@ public class Mist : MonoBehaviour
 
     public void Start()
     {
-	oSet = UnityEngine.Random.value;
-	transform.renderer.material.mainTextureOffset = new Vector2(oSet, 0);
+	offset = UnityEngine.Random.value;
+	transform.renderer.material.mainTextureOffset = new Vector2(offset, 0);
     }
     
     public void Update()
     {
 	// Drifts 0.125 texture widths per second for each unit of flowSpeed.
-	oSet += Time.deltaTime * 0.125f * flowSpeed;
-	transform.renderer.material.mainTextureOffset = new Vector2(oSet, 0);
+	offset += Time.deltaTime * 0.125f * flowSpeed;
+	transform.renderer.material.mainTextureOffset = new Vector2(offset, 0);
     }
 }
