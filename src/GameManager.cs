@@ -31,7 +31,7 @@ public class GameManager : MonoBehaviour
 
     public void Start()
     {
-	gameState = 0;
+	gameState = WALTZ_IN;
 	// Puts the couple at the left edge, where the waltz-in spins begin.
 	tangoMover.transform.position = new Vector3(-3f, tangoMover.transform.position.y, tangoMover.transform.position.z);
     }
