@@ -39,6 +39,6 @@ public class DanceMoveSpinLeft : DanceMove
     public override bool CanSelect()
     {
 	// Refuses a left spin when the couple is already left of -1.5.
-	return tango.GetBallroomPosition() < -1.5f ? false : true;
+	return tango.GetBallroomPosition() >= -1.5f;
     }
 }

@@ -39,6 +39,6 @@ public class DanceMoveSpinRight : DanceMove
     public override bool CanSelect()
     {
 	// Refuses a right spin when the couple is already right of 1.5.
-	return tango.GetBallroomPosition() > 1.5f ? false : true;
+	return tango.GetBallroomPosition() <= 1.5f;
     }
 }
