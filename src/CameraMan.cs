@@ -22,11 +22,9 @@ public class CameraMan : MonoBehaviour
 	
 	shakeCount--;
 	
-	float x;
 	// The offset shrinks as the count falls, e.g. at count 5 it is at most 0.2.
-	x = UnityEngine.Random.value * shakeCount * 0.2f * 0.2f; transform.position = new Vector3(x, transform.position.y, transform.position.z);
-	float y;
-	y = UnityEngine.Random.value * shakeCount * 0.2f * 0.2f - 0.3f; transform.position = new Vector3(transform.position.x, y, transform.position.z);
+	transform.position = new Vector3(UnityEngine.Random.value * shakeCount * 0.2f * 0.2f, transform.position.y, transform.position.z);
+	transform.position = new Vector3(transform.position.x, UnityEngine.Random.value * shakeCount * 0.2f * 0.2f - 0.3f, transform.position.z);
 	
     }
 

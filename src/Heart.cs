@@ -30,12 +30,10 @@ public class Heart : MonoBehaviour
 	vx *= 1 - Time.deltaTime;
 	x += vx * Time.deltaTime;
 	vy *= 1 - Time.deltaTime;
-	float _y;
 	// Rises at 0.25 per second plus the damped vertical velocity.
-	_y = transform.position.y + (Time.deltaTime * 0.25f + vy * Time.deltaTime); transform.position = new Vector3(transform.position.x, _y, transform.position.z);
+	transform.position = new Vector3(transform.position.x, transform.position.y + (Time.deltaTime * 0.25f + vy * Time.deltaTime), transform.position.z);
 	
-	float _x;
 	// Sways 0.1 around the drifting base x.
-	_x = x + Mathf.Sin(Time.timeSinceLevelLoad * 2 + x) * 0.1f; transform.position = new Vector3(_x, transform.position.y, transform.position.z);
+	transform.position = new Vector3(x + Mathf.Sin(Time.timeSinceLevelLoad * 2 + x) * 0.1f, transform.position.y, transform.position.z);
     }
 }
