@@ -35,15 +35,14 @@ public class BackdropManager : MonoBehaviour
 	if(Time.timeSinceLevelLoad < 1f)
 	{
 	    var a = Time.timeSinceLevelLoad;
-	    Color tempcolor;
-	    tempcolor = GUI.color; tempcolor.a = a; GUI.color = tempcolor;
+	    Color tempcolor = GUI.color; tempcolor.a = a; GUI.color = tempcolor;
 	}
 	
 	// Fades out over the last second, e.g. at 3.25s alpha is 0.75.
 	if(Time.timeSinceLevelLoad > 3f)
 	{
 	    var a = 4f - Time.timeSinceLevelLoad;
-	    {Color tempcolor;tempcolor = GUI.color; tempcolor.a = a; GUI.color = tempcolor;}
+	    Color tempcolor = GUI.color; tempcolor.a = a; GUI.color = tempcolor;
 	}
 
 	var x = Screen.width * 0.5f;
